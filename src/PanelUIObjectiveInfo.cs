@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PanelUIObjectiveInfo : MonoBehaviour
+{
+	Text integrityHp;
+	LevelObjectiveController objective;
+
+	// Use this for initialization
+	void Start ()
+	{
+		integrityHp = GetComponent<Text> ();
+		// The GameController-tagged object must carry LevelObjectiveController.
+		objective = GameObject.FindGameObjectWithTag ("GameController").GetComponent<LevelObjectiveController> ();
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		// damageObjective is the minimum integrity percentage the room must keep.
+		integrityHp.text = "keep furniture damage above " + objective.damageObjective + "%";
+	}
+}
