@@ -31,6 +31,15 @@ public class RoomMovement : MonoBehaviour
 			case RoomMovementTrigger.Left:
 				rigid.AddForce (new Vector2 (-roomMovementSpeed, 0));
 				break;
+			case RoomMovementTrigger.Right:
+				rigid.AddForce (new Vector2 (roomMovementSpeed, 0));
+				break;
+			case RoomMovementTrigger.Top:
+				rigid.AddForce (new Vector2 (0, roomMovementSpeed));
+				break;
+			case RoomMovementTrigger.Bot:
+				rigid.AddForce (new Vector2 (0, -roomMovementSpeed));
+				break;
 			}
 		}
 	}
