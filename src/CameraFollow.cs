@@ -4,7 +4,7 @@ public class CameraFollow : MonoBehaviour
 {
 	public Vector3 camOffset;
 
-	Transform player;
+	Transform room;
 	Camera mainCam;
 	float defaultCamZPos;
 
@@ -16,13 +16,13 @@ public class CameraFollow : MonoBehaviour
 		// The scene's z is kept so following only moves x and y.
 		defaultCamZPos = mainCam.transform.position.z;
 
-		//grab the player object once only
-		player = GameObject.FindGameObjectWithTag ("Room").transform;
+		//grab the room object once only
+		room = GameObject.FindGameObjectWithTag ("Room").transform;
 	}
 	// Update is called once per frame
 	void Update ()
 	{
 		// The offset is added after the z reset, so its z still shifts depth.
-		mainCam.transform.position = new Vector3 (player.transform.position.x, player.transform.position.y, defaultCamZPos) + camOffset;
+		mainCam.transform.position = new Vector3 (room.position.x, room.position.y, defaultCamZPos) + camOffset;
 	}
 }
