@@ -3,13 +3,13 @@ using UnityEngine.UI;
 
 public class PanelUIObjectiveInfo : MonoBehaviour
 {
-	Text integrityHp;
+	Text objectiveText;
 	LevelObjectiveController objective;
 
 	// Use this for initialization
 	void Start ()
 	{
-		integrityHp = GetComponent<Text> ();
+		objectiveText = GetComponent<Text> ();
 		// The GameController-tagged object must carry LevelObjectiveController.
 		objective = GameObject.FindGameObjectWithTag ("GameController").GetComponent<LevelObjectiveController> ();
 	}
@@ -18,6 +18,6 @@ public class PanelUIObjectiveInfo : MonoBehaviour
 	void Update ()
 	{
 		// damageObjective is the minimum integrity percentage the room must keep.
-		integrityHp.text = "keep furniture damage above " + objective.damageObjective + "%";
+		objectiveText.text = "keep furniture damage above " + objective.damageObjective + "%";
 	}
 }
