@@ -6,7 +6,7 @@ public class MusicPlaylistManager : MonoBehaviour
     public AudioClip[] musicbg;
 
 
-    private int i;
+    private int trackIndex;
 	public bool muted;
 
     public static MusicPlaylistManager Instance
@@ -47,8 +47,8 @@ public class MusicPlaylistManager : MonoBehaviour
 	void Start ()
 	{
         // Starts on a random track; an empty musicbg throws here.
-        i = Random.Range(0,musicbg.Length);
-        GetComponent<AudioSource>().clip = musicbg[i];
+        trackIndex = Random.Range(0,musicbg.Length);
+        GetComponent<AudioSource>().clip = musicbg[trackIndex];
         GetComponent<AudioSource>().Play();
 	}
 
@@ -59,16 +59,16 @@ public class MusicPlaylistManager : MonoBehaviour
         if (!GetComponent<AudioSource>().isPlaying)
         {
             // When a clip ends, the next one plays, wrapping from the last back to index 0.
-            if(i != musicbg.Length - 1)
+            if(trackIndex != musicbg.Length - 1)
             {
-                i++;
-                 GetComponent<AudioSource>().clip = musicbg[i];
+                trackIndex++;
+                 GetComponent<AudioSource>().clip = musicbg[trackIndex];
                  GetComponent<AudioSource>().Play();
             }
             else
             {
-                i = 0;
-                GetComponent<AudioSource>().clip = musicbg[i];
+                trackIndex = 0;
+                GetComponent<AudioSource>().clip = musicbg[trackIndex];
                 GetComponent<AudioSource>().Play();
             }
             
