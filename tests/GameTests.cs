@@ -1,4 +1,4 @@
-// The jobs of ../shared/JOBS.md, played through the example's scene builder and frame step.
+// The game, played through the example's scene builder and frame step.
 using System;
 using System.Linq;
 using UnityEngine;
