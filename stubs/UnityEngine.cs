@@ -249,10 +249,10 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float mass = 1, drag;
+		public float drag;
 
 		public void AddForce (Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-			velocity += force * ((mode == ForceMode2D.Impulse ? 1 : Time.deltaTime) / mass);
+			velocity += force * (mode == ForceMode2D.Impulse ? 1 : Time.deltaTime);
 
 		public bool IsSleeping () => velocity.magnitude == 0;
 
